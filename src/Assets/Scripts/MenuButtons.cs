@@ -13,7 +13,7 @@ public class MenuButtons : MonoBehaviour {
 				RaycastHit2D hit;
 				//for event handling work out if the touch begins over play button with camera raycaster and 2d
 				if (touch.phase == TouchPhase.Began) {
-					hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position), Vector2.zero);
+					hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position), Vector2.zero);
 					//if the object is not null and there is a reference to the object hit named Play
 					if(hit.collider != null && hit.collider.name == "Play"){
 						//start game

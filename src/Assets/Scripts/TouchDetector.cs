@@ -10,7 +10,7 @@ public class TouchDetector : MonoBehaviour {
 			Touch touch = Input.GetTouch(i);
 			//work out what the touch begins over with camera raycaster and 2d
 			if (touch.phase == TouchPhase.Began) {
-				RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(touch.position), Vector2.zero);
+				RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(touch.position), Vector2.zero);
 				//if nothing is under the touch go on to the next one
 				if(hit.collider == null){
 					continue;
