@@ -23,7 +23,7 @@ public class AdsHandler : MonoBehaviour {
 	public bool adsRunning;
 	public bool showRestart;
 	private float timeToAds;
-	private float timeSinceRun;
+	private float showAdsTime;
 	
 	void Awake () {
 		//if there is another object with the script attached kill it
@@ -54,7 +54,7 @@ public class AdsHandler : MonoBehaviour {
 
 		if (adsRunning) {
 			//if ads are running check if it's time to show ads and ready to show add
-			if (timeSinceRun <= Time.realtimeSinceStartup && Advertisement.isReady ()) {
+			if (showAdsTime <= Time.realtimeSinceStartup && Advertisement.isReady ()) {
 				//show the ad
 				Advertisement.Show();
 				//set everything back to default after ad is shown
@@ -74,7 +74,7 @@ public class AdsHandler : MonoBehaviour {
 			adsRunning = true;
 			showRestart = false;
 			//get amount of seconds to wait
-			timeSinceRun = Time.realtimeSinceStartup + timeToAds;
+			showAdsTime = Time.realtimeSinceStartup + timeToAds;
 		}
 		//otherwise restart without ads
 		else {
