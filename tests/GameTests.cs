@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-//each job played through the start's scenes and the stand-in's frames.
+//each part of the game played through the start's scenes and the stand-in's frames.
 //the stand-in is static, so the tests stay in one class and run in turn.
 public class GameTests {
 
